@@ -36,7 +36,7 @@ public class Globals : MonoBehaviour {
         for (var i = 1; i <= 20; i++) {
             stars[i] = PlayerPrefs.GetInt ("STARS" + i, 0);
         }
-        Debug.Log ("Data loaded Completed=" + LEVEL);
+        Debug.Log ("Data loaded Completed=" + COMPLETED);
         return true;
 
     }
