@@ -1,14 +1,6 @@
-using System.Globalization;
 using Xunit;
 
-// The scripts keep static state: one test at a time.
-[assembly: CollectionBehavior (DisableTestParallelization = true)]
-
-public class GlobalsTests {
-    public GlobalsTests () {
-        CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo ("fr-FR");
-    }
-
+public class GlobalsTests : Play {
     [Fact]
     public void SentencesFollowTheSystemLanguage () {
         Globals.LoadLanguage ();
@@ -18,9 +10,7 @@ public class GlobalsTests {
 
     [Fact]
     public void ProgressIsSavedLoadedAndReset () {
-        Globals.COMPLETED = 4;
-        Globals.stars[2] = 2;
-        Globals.saveData ();
+        Progress (4, 3, 2);
         Globals.COMPLETED = 0;
         Globals.stars[2] = 0;
         Globals.loadData ();
@@ -29,6 +19,6 @@ public class GlobalsTests {
         Globals.resetData ();
         Globals.loadData ();
         Assert.Equal (0, Globals.COMPLETED);
-        Assert.Equal (0, Globals.stars[2]);
+        Assert.Equal (0, Globals.stars[1]);
     }
 }
