@@ -129,7 +129,7 @@ public static class Program {
     private static void Menu () {
         // movecamera first, so that its clamp comes before the menu's raycast in each frame.
         var mover = MakeCamera<movecamera> ();
-        var camera = mover.gameObject.AddComponent<menu> ();
+        var menuScript = mover.gameObject.AddComponent<menu> ();
         mover.maxX = 0;
         mover.btnTexture = new Texture { name = "restart" };
         mover.gavBtnTexture = new Texture { name = "gravity" };
@@ -143,9 +143,9 @@ public static class Program {
         for (var i = 1; i <= 3; i++) {
             Make ("star" + i, 0, 0, 0, item).AddComponent<Renderer> ();
         }
-        camera.menuItem = item;
-        camera.clickSound = Make ("clickSound");
-        camera.clickSound.AddComponent<AudioSource> ();
+        menuScript.menuItem = item;
+        menuScript.clickSound = Make ("clickSound");
+        menuScript.clickSound.AddComponent<AudioSource> ();
         foreach (var (name, x) in new[] { ("Close Item", 6f), ("Next Item", -6f), ("Previous Item", -14f), ("ResetData", -20f), ("WinAll", -26f) }) {
             Sphere (name, 0.8f, x, -4, -6.25f).AddComponent<Renderer> ();
         }
