@@ -75,8 +75,9 @@ public static class Program {
             var p = o.transform.position;
             var e = o.transform.eulerAngles;
             var line = o.name + " " + Format (p.x, p.y, p.z) + " " + Format (e.x, e.y, e.z);
-            if (o.GetComponent<TextMesh> ()) {
-                line += " \"" + o.GetComponent<TextMesh> ().text + "\"";
+            var textMesh = o.GetComponent<TextMesh> ();
+            if (textMesh) {
+                line += " \"" + textMesh.text + "\"";
             }
             if (o.renderer) {
                 var c = o.renderer.material.color;

@@ -39,7 +39,7 @@ public class LevelTests : Play {
         Assert.Equal (5, Cogs.Single (c => c.rank == 1000).transform.position.x);
         // The small free cog dropped at (5, 3.8), above the driver, snaps 3.5 from it.
         Run ("down 730 60", "move 100 528", "up 100 528");
-        var small = Cogs.Single (c => c.name == "cog" && c.spokes == 8 && c.rank != -1000 && c.transform.position.y > 0);
+        var small = Cogs.Single (c => c.transform.position.y > 0);
         Assert.Equal (3.5f, small.transform.position.y, 3);
         Assert.Equal (-2, small.angle);
         Assert.Equal ("NORMAL", Level.gameMode);
