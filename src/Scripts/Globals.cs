@@ -44,6 +44,7 @@ public class Globals : MonoBehaviour {
 
     public static void resetData () {
         PlayerPrefs.DeleteAll ();
+        loadData ();
 
     }
 
@@ -112,7 +113,7 @@ public class Globals : MonoBehaviour {
         translate = new Dictionary<string,string> ();
         for (var i = 3; i < lines.Length; i++) {
             var words = lines[i].Split ("," [0]);
-            if (I < words.Length) {
+            if (I < words.Length && ENGLISH < words.Length) {
                 translate.Add (words[ENGLISH], words[I]);
                 Debug.Log (words[ENGLISH] + "--->" + words[I]);
             }
