@@ -35,7 +35,8 @@ public class MenuTests : Play {
     [Fact]
     public void AnOpenItemOpensItsLevelAndALockedOneNothing () {
         Progress (1);
-        Run ("load menu", "down 385 525", "up 385 525");
+        // Item 3 is locked: tapped on its padlock, and by its edge beside the padlock.
+        Run ("load menu", "down 385 525", "up 385 525", "down 385 459", "up 385 459");
         Assert.Equal ("menu", Engine.loadedLevel);
         Run ("down 220 525");
         Assert.Equal (Color.yellow, Find ("Menu Item 2").renderer.material.color);

@@ -101,7 +101,7 @@ public class menu : MonoBehaviour {
                 var name = hit.collider.gameObject.name;
                 ButtonUp (hit.collider.gameObject);
                 for (var i = 1; i <= 20; i++) {
-                    if (name == "Menu Item " + i) {
+                    if (name == "Menu Item " + i && i <= Globals.COMPLETED + 1) {
                         Globals.LEVEL = i;
                         Application.LoadLevel ("level" + i);
                     }
