@@ -69,6 +69,9 @@ public class MenuTests : Play {
     public void TheCameraFollowsADragIsFlungAndStopsAtThePages () {
         Run ("load menu", "down 600 300", "move 595 300", "up 595 300", "wait 10");
         Assert.Equal (-0.05f, CameraX, 3);
+        // A later flick is measured from its own start alone.
+        Run ("wait 60", "down 600 300", "move 500 300", "up 500 300", "wait 10");
+        Assert.Equal (-5.05f, CameraX, 3);
         Run ("load menu", "down 600 300", "move 400 300");
         Assert.Equal (-2, CameraX, 3);
         Run ("up 400 300", "wait 30");

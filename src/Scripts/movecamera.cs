@@ -42,6 +42,7 @@ public class movecamera : MonoBehaviour {
         if (Input.GetButtonDown ("Fire1")) {
             X0 = lastX = (int) mousePos.x;
             mouseDown = true;
+            posNum = 0;
         }
 
         if (Input.GetButtonUp ("Fire1")) {
