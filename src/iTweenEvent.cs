@@ -23,15 +23,9 @@ public class TouchRaycaster : MonoBehaviour
             }
             if (Input.GetTouch(i).phase == TouchPhase.Ended)
             {
-                // Construct a ray from the current touch coordinates
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
-                RaycastHit hit = new RaycastHit();
-
-                if (Physics.Raycast(ray, out hit, 100))
-                {
-                    if (dragObject)
-                        dragObject.SendMessage("OnMouseUp");
-                }
+                if (dragObject)
+                    dragObject.SendMessage("OnMouseUp");
+                dragObject = null;
             }
         }
     }

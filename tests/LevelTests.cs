@@ -81,6 +81,9 @@ public class LevelTests : Play {
         Run ("load level1", "touch began 280 90", "touch moved 355 300", "touch ended 355 300");
         Assert.Equal (2, FinalCog.angle);
         Assert.Equal ("SPIN", Level.gameMode);
+        // A touch that ends away from the cog it took lets the cog go.
+        Run ("load level1", "touch began 280 90", "touch ended 400 540");
+        Assert.False (Find ("cog2").GetComponent<cogscript> ().drag);
     }
 
     [Fact]
