@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class backbutton : MonoBehaviour {
     public int guiScale;
-    private object normalColor;
+    private Color normalColor;
     public backbutton() { guiScale = 1; }
 
     public virtual void Start () {
@@ -11,8 +11,6 @@ public class backbutton : MonoBehaviour {
         normalColor = guiTexture.color;
         var inset = guiTexture.pixelInset;
         inset.width = 32 * guiScale;
-        guiTexture.pixelInset = inset;
-        inset = guiTexture.pixelInset;
         inset.height = 32 * guiScale;
         guiTexture.pixelInset = inset;
     }
@@ -32,7 +30,7 @@ public class backbutton : MonoBehaviour {
     }
 
     public virtual void OnMouseUp () {
-        guiTexture.color = (Color)normalColor;
+        guiTexture.color = normalColor;
         Application.LoadLevel ("menu");
     }
 }
