@@ -16,7 +16,7 @@ public class cogscript : MonoBehaviour {
     public virtual void Start () {
         levelScript = (level) Camera.main.GetComponent (typeof (level));
 
-        if ((this).name == "cog2") {
+        if (this.name == "cog2") {
             rotOffset = 22.5f;
         }
 
@@ -30,13 +30,9 @@ public class cogscript : MonoBehaviour {
         thisRotation += angle;
         if (drag) {
             Vector3 v3 = getMousePosition ();
-            var x = v3.x + offset.x;
             var position = this.transform.position;
-            position.x = x;
-            this.transform.position = position;
-            var y = v3.y + offset.y;
-            position = this.transform.position;
-            position.y = y;
+            position.x = v3.x + offset.x;
+            position.y = v3.y + offset.y;
             this.transform.position = position;
         }
     }
