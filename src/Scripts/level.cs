@@ -16,7 +16,7 @@ public class level : MonoBehaviour {
     private int textScale;
     private float startTime;
     private float timeOfWin;
-    private int t;
+    private int spinAngle;
     private int stars;
     public level() {
 
@@ -52,9 +52,9 @@ public class level : MonoBehaviour {
     public virtual void Update () {
         if (gameMode == "SPIN") {
             var origin = GameObject.Find ("Origin");
-            t += 2;
-            origin.transform.eulerAngles = new Vector3 (0, t, 0);
-            if (t >= 360) {
+            spinAngle += 2;
+            origin.transform.eulerAngles = new Vector3 (0, spinAngle, 0);
+            if (spinAngle >= 360) {
                 gameMode = "WINDIALOG";
             }
         }
@@ -168,13 +168,12 @@ public class level : MonoBehaviour {
                         cog0.transform.Rotate (Vector3.up * cc0.thisRotation);
                         if (cc0.rank != -1000) {
                             cog0.transform.position = things[f].transform.position + diffnorm * distance;
-                            var z0 = 0;
-                            var what = cog0.transform.position;
-                            what.z = z0;
-                            cog0.transform.position = what;
+                            var position = cog0.transform.position;
+                            position.z = 0;
+                            cog0.transform.position = position;
                         }
                         if (cc0.angle != 0 && cc0.rank >= 0) {
-                            cc0.rank = (cc1.rank - 1);
+                            cc0.rank = cc1.rank - 1;
                         }
                     } else {
                         if (newcog && cc1.rank <= 0) {
