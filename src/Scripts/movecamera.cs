@@ -48,26 +48,25 @@ public class movecamera : MonoBehaviour {
         if (Input.GetButtonUp ("Fire1")) {
             mouseDown = false;
             if (Mathf.Abs (mousePos.x - X0) > 10) {
-                var lastPos = 1;
+                var firstPos = 1;
                 if (posNum > ARRAYSIZE) {
-                    lastPos = (posNum + 1) % ARRAYSIZE;
+                    firstPos = (posNum + 1) % ARRAYSIZE;
                 }
                 var lastX = positions[posNum % ARRAYSIZE].x;
-                var next = positions[lastPos].x;
+                var firstX = positions[firstPos].x;
                 var lastT = positions[posNum % ARRAYSIZE].t;
-                var nextT = positions[lastPos].t;
-                if (lastT != nextT) {
-                    var velocity = (lastX - next) / (lastT - nextT) * 0.01f / guiScale;
+                var firstT = positions[firstPos].t;
+                if (lastT != firstT) {
+                    var velocity = (lastX - firstX) / (lastT - firstT) * 0.01f / guiScale;
                     this.rigidbody.velocity = new Vector3 (velocity, 0, 0);
                 }
             }
         }
 
         if (mouseDown) {
-            var what1 = this.transform.position.x + (mousePos.x - lastX) * 0.025f / guiScale;
-            var what = this.transform.position;
-            what.x = what1;
-            this.transform.position = what;
+            var position = this.transform.position;
+            position.x += (mousePos.x - lastX) * 0.025f / guiScale;
+            this.transform.position = position;
             lastX = (int) mousePos.x;
             posNum++;
 
@@ -101,10 +100,9 @@ public class movecamera : MonoBehaviour {
             RestartGame ();
         }
         if (GUI.Button (new Rect (0, 0, w, h), gavBtnTexture, buttonStyle)) {
-            var newGav = Physics.gravity.y * -1;
-            var what = Physics.gravity;
-            what.y = newGav;
-            Physics.gravity = what;
+            var gravity = Physics.gravity;
+            gravity.y = -gravity.y;
+            Physics.gravity = gravity;
             var bodies = (Rigidbody[]) GameObject.FindObjectsOfType (typeof (Rigidbody));
             for (var i = 0; i < bodies.Length; i++) {
                 bodies[i].WakeUp ();
