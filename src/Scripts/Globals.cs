@@ -69,15 +69,13 @@ public class Globals : MonoBehaviour {
     }
     public static bool nonEuropean (object s) {
 
-        var isNonEuropean =
-                object.Equals (s, SystemLanguage.Chinese.ToString ())
+        return object.Equals (s, SystemLanguage.Chinese.ToString ())
         || object.Equals (s, SystemLanguage.Korean.ToString ())
         || object.Equals (s, SystemLanguage.Japanese.ToString ())
         || object.Equals (s, SystemLanguage.Arabic.ToString ())
         || object.Equals (s, SystemLanguage.Hebrew.ToString ())
         || object.Equals (s, SystemLanguage.Thai.ToString ())
         || object.Equals (s, SystemLanguage.Vietnamese.ToString ());
-        return isNonEuropean;
     }
 
     public static void LoadLanguage () {
@@ -97,25 +95,25 @@ public class Globals : MonoBehaviour {
 
         var localization = Resources.Load ("Localization", typeof (TextAsset)) as TextAsset;
         var data = localization.text;
-        var lines = data.Split ("\n" [0]);
-        var languages = lines[0].Split ("," [0]);
-        var shortLanguage = lines[1].Split ("," [0]);
+        var lines = data.Split ('\n');
+        var languages = lines[0].Split (',');
+        var shortLanguage = lines[1].Split (',');
 
-        var translations = lines[2].Split ("," [0]);
-        int I = 0;
+        var translations = lines[2].Split (',');
+        int column = 0;
 
         for (var i = 1; i < languages.Length; i++) {
             if (language == languages[i]) {
-                I = i;
+                column = i;
             }
         }
-        localLanguage = shortLanguage[I];
+        localLanguage = shortLanguage[column];
         translate = new Dictionary<string,string> ();
         for (var i = 3; i < lines.Length; i++) {
-            var words = lines[i].Split ("," [0]);
-            if (I < words.Length && ENGLISH < words.Length) {
-                translate.Add (words[ENGLISH], words[I]);
-                Debug.Log (words[ENGLISH] + "--->" + words[I]);
+            var words = lines[i].Split (',');
+            if (column < words.Length && ENGLISH < words.Length) {
+                translate.Add (words[ENGLISH], words[column]);
+                Debug.Log (words[ENGLISH] + "--->" + words[column]);
             }
         }
 
@@ -127,9 +125,9 @@ public class Globals : MonoBehaviour {
         if (showEnglish) {
             return sentence;
         } else {
-            string expected = null;
-            translate.TryGetValue (sentence, out expected);
-            return string.IsNullOrEmpty (expected) ? sentence : expected;
+            string translation;
+            translate.TryGetValue (sentence, out translation);
+            return string.IsNullOrEmpty (translation) ? sentence : translation;
         }
 
     }
