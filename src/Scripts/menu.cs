@@ -14,7 +14,7 @@ public class menu : MonoBehaviour {
             for (var y = 0; y < 3; y++) {
         var num = y * 5 + x + 1;
         var obj = (GameObject) GameObject.Instantiate (menuItem);
-        obj.transform.position = new Vector3 (5.75f - 2.75f * x, 3.75f - 2.5f * (y), -6.25f);
+        obj.transform.position = new Vector3 (5.75f - 2.75f * x, 3.75f - 2.5f * y, -6.25f);
         obj.name = "Menu Item " + num;
 
         var comps = obj.GetComponentsInChildren (typeof (Transform));
@@ -22,7 +22,7 @@ public class menu : MonoBehaviour {
             var name = element.gameObject.name;
             if (name == "Text") {
                 var textMesh = (TextMesh) element.gameObject.GetComponent (typeof (TextMesh));
-                textMesh.text = (num).ToString ();
+                textMesh.text = num.ToString ();
                 if (num > Globals.COMPLETED + 1) {
                     element.gameObject.active = false;
                 }
